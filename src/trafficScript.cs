@@ -10,7 +10,7 @@ public class trafficScript : UnityEngine.MonoBehaviour {
         limit = -18;
     }
     public virtual void Start() {
-        start = transform.localPosition.z;
+        start = dir == 2 ? transform.localPosition.y : transform.localPosition.z;
         // Integer overload: the delay is 0, 1 or 2 whole seconds, staggering the cars.
         offset = UnityEngine.Random.Range(0, 3);
     }
