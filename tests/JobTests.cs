@@ -49,10 +49,10 @@ static class Play
         Run("wait:1");
     }
 
-    public static void Track(int level = 1)
+    public static void Track()
     {
         Globals.lapmsg = Globals.collisionmsgA = Globals.collisionmsgB = Globals.collisionmsgDIR = -1;
-        Scenes.Load(level);
+        Scenes.Load(1);
     }
 }
 
