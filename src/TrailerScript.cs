@@ -52,15 +52,15 @@ public class TrailerScript : UnityEngine.MonoBehaviour {
         if (go > 1) {
             go += UnityEngine.Time.deltaTime;
             // Swings from 90° toward 30° at 120° per second, about 0.5 s, then drifts slowly at
-            // 10° per second.
-            if (transform.eulerAngles.y > 30) {
+            // 10° per second, on below 0°, which is read as a negative angle rather than as 355°.
+            if (UnityEngine.Mathf.DeltaAngle(0, transform.eulerAngles.y) > 30) {
                 transform.Rotate(0f, -120 * UnityEngine.Time.deltaTime, 0f);
                 position = pl.transform.position;
                 position.x += 8 * UnityEngine.Time.deltaTime;
                 pl.transform.position = position;
                 pl.light.intensity = pl.light.intensity + UnityEngine.Time.deltaTime * 2;
             }
-            if (transform.eulerAngles.y <= 30) {
+            if (UnityEngine.Mathf.DeltaAngle(0, transform.eulerAngles.y) <= 30) {
                 transform.Rotate(0f, -10 * UnityEngine.Time.deltaTime, 0f);
                 position = pl.transform.position;
                 position.x += 0.5f * UnityEngine.Time.deltaTime;

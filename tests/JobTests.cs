@@ -88,7 +88,9 @@ public class JobTests
     public void TrailerShowsSevenSlidesThenLoadsTheMenu()
     {
         Scenes.Load(6);
-        Play.Run("wait:4.1");
+        Play.Run("wait:3.9");
+        Assert.InRange(Play.Get<Light>("pl").intensity, 0.9f, 1.1f);
+        Play.Run("wait:0.2");
         Assert.Equal("tex1", Play.Shown("trailer"));
         Assert.True(Play.Get<AudioSource>("trailer").isPlaying);
         Assert.InRange(Play.Get<Light>("pl").intensity, 0.1f, 0.3f);

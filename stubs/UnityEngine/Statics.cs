@@ -45,6 +45,13 @@ namespace UnityEngine
         public static float Sin(float f) => (float)Math.Sin(f);
 
         public static int CeilToInt(float f) => (int)Math.Ceiling(f);
+
+        /// <summary>The turn from current to target, between -180 and 180 degrees.</summary>
+        public static float DeltaAngle(float current, float target)
+        {
+            float delta = ((target - current) % 360 + 360) % 360;
+            return delta > 180 ? delta - 360 : delta;
+        }
     }
 
     public static class Random
