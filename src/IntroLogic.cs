@@ -275,7 +275,7 @@ public class IntroLogic : MonoBehaviour
 			// page to 0, so both branches never fire on one tap.
 			if(this.page == -60)
 			{
-				this.page += 30;
+				this.page -= 30;
 				// Leaving customise starts the fade-out. The level loads once alpha reaches 1.
 				this.iswinning = 1;
 				this.selectok.audio.Play();
