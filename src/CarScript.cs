@@ -57,10 +57,9 @@ public class CarScript : MonoBehaviour
 		{
 			// Bob around the resting height; Sin(t*60) keeps the offset within plus or minus
 			// shakeamount.
-			float y_9 = this.oldpos + Mathf.Sin(Time.time * 60) * this.shakeamount;
-			Vector3 vector = this.transform.localPosition;
-			float num = (vector.y = y_9);
-			Vector3 value = (this.transform.localPosition = vector);
+			Vector3 position = this.transform.localPosition;
+			position.y = this.oldpos + Mathf.Sin(Time.time * 60) * this.shakeamount;
+			this.transform.localPosition = position;
 			if (this.crashdir == 1)
 			{
 				this.transform.Rotate(Mathf.Sin(Time.time * 60), 0, 0);
@@ -72,22 +71,18 @@ public class CarScript : MonoBehaviour
 		if (this.isshaking >= 1.5f)
 		{
 			this.isshaking = 0;
-			float y_13 = this.oldpos;
-			Vector3 vector2 = this.transform.localPosition;
-			float num2 = (vector2.y = y_13);
-			Vector3 value2 = (this.transform.localPosition = vector2);
-			int num3 = 0;
-			Vector3 vector3 = this.transform.localEulerAngles;
-			float num4 = (vector3.x = num3);
-			Vector3 value3 = (this.transform.localEulerAngles = vector3);
-			num4 = 180;
-			vector3 = this.transform.localEulerAngles;
-			num3 = (int)(vector3.y = num4);
-			value3 = (this.transform.localEulerAngles = vector3);
-			num4 = 0;
-			vector3 = this.transform.localEulerAngles;
-			num3 = (int)(vector3.z = num4);
-			value3 = (this.transform.localEulerAngles = vector3);
+			Vector3 position = this.transform.localPosition;
+			position.y = this.oldpos;
+			this.transform.localPosition = position;
+			Vector3 angles = this.transform.localEulerAngles;
+			angles.x = 0;
+			this.transform.localEulerAngles = angles;
+			angles = this.transform.localEulerAngles;
+			angles.y = 180;
+			this.transform.localEulerAngles = angles;
+			angles = this.transform.localEulerAngles;
+			angles.z = 0;
+			this.transform.localEulerAngles = angles;
 			this.sparks.particleSystem.Stop();
 		}
 		if (this.iscrashing == 1)
@@ -107,10 +102,9 @@ public class CarScript : MonoBehaviour
 			{
 				this.transform.Rotate(-(Time.deltaTime * 720), 0, 0);
 			}
-			float y_19 = this.transform.localPosition.y + (Time.deltaTime * 2);
-			Vector3 vector4 = this.transform.localPosition;
-			float num5 = (vector4.y = y_19);
-			Vector3 value4 = (this.transform.localPosition = vector4);
+			Vector3 position = this.transform.localPosition;
+			position.y += Time.deltaTime * 2;
+			this.transform.localPosition = position;
 			this.iscrashing = this.iscrashing + Time.deltaTime;
 		}
 		// Second phase spins at half speed and sinks 1 unit/s, so the car ends below where the
@@ -118,10 +112,9 @@ public class CarScript : MonoBehaviour
 		if (this.iscrashing > 1.5f)
 		{
 			this.iscrashing = this.iscrashing + Time.deltaTime;
-			float y_22 = this.transform.localPosition.y - (Time.deltaTime * 1);
-			Vector3 vector5 = this.transform.localPosition;
-			float num6 = (vector5.y = y_22);
-			Vector3 value5 = (this.transform.localPosition = vector5);
+			Vector3 position = this.transform.localPosition;
+			position.y -= Time.deltaTime * 1;
+			this.transform.localPosition = position;
 			if (this.crashdir == 1)
 			{
 				this.transform.Rotate(0, 0, -(Time.deltaTime * 360));
@@ -141,22 +134,18 @@ public class CarScript : MonoBehaviour
 		// up.
 		if (this.iscrashing >= 2.5f)
 		{
-			float y_35 = this.oldpos;
-			Vector3 vector6 = this.transform.localPosition;
-			float num7 = (vector6.y = y_35);
-			Vector3 value6 = (this.transform.localPosition = vector6);
-			int num8 = 0;
-			Vector3 vector7 = this.transform.localEulerAngles;
-			float num9 = (vector7.x = num8);
-			Vector3 value7 = (this.transform.localEulerAngles = vector7);
-			num9 = 180;
-			vector7 = this.transform.localEulerAngles;
-			num8 = (int)(vector7.y = num9);
-			value7 = (this.transform.localEulerAngles = vector7);
-			num9 = 0;
-			vector7 = this.transform.localEulerAngles;
-			num8 = (int)(vector7.z = num9);
-			value7 = (this.transform.localEulerAngles = vector7);
+			Vector3 position = this.transform.localPosition;
+			position.y = this.oldpos;
+			this.transform.localPosition = position;
+			Vector3 angles = this.transform.localEulerAngles;
+			angles.x = 0;
+			this.transform.localEulerAngles = angles;
+			angles = this.transform.localEulerAngles;
+			angles.y = 180;
+			this.transform.localEulerAngles = angles;
+			angles = this.transform.localEulerAngles;
+			angles.z = 0;
+			this.transform.localEulerAngles = angles;
 			this.iscrashing = 0;
 		}
 	}
