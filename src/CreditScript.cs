@@ -24,10 +24,9 @@ public class CreditScript : MonoBehaviour
 	{
 		if (this.inc == 0 && GameObject.Find("fade").guiTexture.color.a > 0)
 		{
-			float num = GameObject.Find("fade").guiTexture.color.a - (Time.deltaTime * 2);
-			Color value = GameObject.Find("fade").guiTexture.color;
-			float num2 = (value.a = num);
-			Color value2 = (GameObject.Find("fade").guiTexture.color = value);
+			Color color = GameObject.Find("fade").guiTexture.color;
+			color.a -= Time.deltaTime * 2;
+			GameObject.Find("fade").guiTexture.color = color;
 		}
 		if (GameObject.Find("fade").guiTexture.color.a <= 0)
 		{
@@ -35,10 +34,9 @@ public class CreditScript : MonoBehaviour
 		}
 		if (this.inc >= this.wait && GameObject.Find("fade").guiTexture.color.a < 1)
 		{
-			float num3 = GameObject.Find("fade").guiTexture.color.a + (Time.deltaTime * 0.5f);
-			Color value3 = GameObject.Find("fade").guiTexture.color;
-			float num4 = (value3.a = num3);
-			Color value4 = (GameObject.Find("fade").guiTexture.color = value3);
+			Color color = GameObject.Find("fade").guiTexture.color;
+			color.a += Time.deltaTime * 0.5f;
+			GameObject.Find("fade").guiTexture.color = color;
 		}
 		if (this.inc >= this.wait && GameObject.Find("fade").guiTexture.color.a >= 1)
 		{
