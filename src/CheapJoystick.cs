@@ -19,14 +19,14 @@ public class CheapJoystick : MonoBehaviour
 	public void Update()
 	{
 		Vector3 mousePosition = Input.mousePosition;
-		bool flag = Input.GetButton("Fire1");
+		bool pressed = Input.GetButton("Fire1");
 		if (Input.touchCount > 0)
 		{
-			flag = true;
+			pressed = true;
 			mousePosition = Input.GetTouch(0).position;
 		}
 		Ray ray = GameObject.Find("cam").camera.ScreenPointToRay(mousePosition);
-		int num = 0;
+		int inside = 0;
 		// Hit test compares the ray origin against this renderer's bounds in x and y only.
 		if (ray.origin.x > renderer.bounds.min.x)
 		{
@@ -36,13 +36,13 @@ public class CheapJoystick : MonoBehaviour
 				{
 					if (ray.origin.y < renderer.bounds.max.y)
 					{
-						num = 1;
+						inside = 1;
 					}
 				}
 			}
 		}
 		// tapCount latches to 1 and is only cleared while forceOff is 1.
-		if (flag && num == 1)
+		if (pressed && inside == 1)
 		{
 			tapCount = 1;
 		}
