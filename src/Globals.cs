@@ -22,19 +22,19 @@ public class Globals : MonoBehaviour
     {
         // Mutes or unmutes every AudioSource present right now; sources created later keep their
         // own state until this is called again.
-        AudioSource[] s = (AudioSource[])FindObjectsOfType(typeof(AudioSource)) ;
-        for (int j = 0; j < s.Length; j++)
+        AudioSource[] sources = (AudioSource[])FindObjectsOfType(typeof(AudioSource)) ;
+        for (int j = 0; j < sources.Length; j++)
         {
             // soundoff is treated as a flag: 1 mutes, 0 unmutes, any other value leaves sources
             // unchanged.
             if (soundoff == 1)
             {
-                s[j].audio.mute = true;
+                sources[j].audio.mute = true;
             }
 
             if (soundoff == 0)
             {
-                s[j].audio.mute = false;
+                sources[j].audio.mute = false;
             }
         }
     }
