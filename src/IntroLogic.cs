@@ -258,8 +258,8 @@ public class IntroLogic : MonoBehaviour
 		if(GameObject.Find("tile_next").renderer.enabled == true
 		&& GameObject.Find("tile_next").GetComponent<CheapJoystick>().tapCount > 0 && this.delay <= 0)
         {
-            // 0.25 s at 120 units per second moves the menus 30 units, exactly one page. Line 231
-            // then snaps x to the page so frame-time rounding never builds up.
+            // 0.25 s at 120 units per second moves the menus 30 units, exactly one page. Once the
+            // slide ends, x is pinned to the page, so frame-time rounding never builds up.
             this.shuffleR = 0.25f;
 			
 			this.delay = 0.5f;
@@ -620,14 +620,14 @@ public class IntroLogic : MonoBehaviour
 	public virtual void  UpdateLevs()
 	{
 		int lvwin = 0;
-		int lvwinned = 0;
+		int lvtried = 0;
 		
 		// Track ids run from 7 to 12, and even ids are the reverse direction. Keys are built as
 		// prefix + mode + direction + id, for example "posraceforward7".
 		for(int j = 7; j <= 12; j++)
 		{
 			lvwin = 0;
-			lvwinned = 0;
+			lvtried = 0;
 			for(int i = 1; i <= 5; i++)
 			{
 				string race_mod = "race";
@@ -652,10 +652,10 @@ public class IntroLogic : MonoBehaviour
 				if(pos == "1")
 					lvwin++;
 				if(time != "0")
-					lvwinned++;
+					lvtried++;
 			}
 			// For example, 3 modes with times and 2 firsts on track 7 shows "3/5 tried - 2/4 won".
-			GameObject.Find("levstats"+j).GetComponent<TextMesh>().text = ""+lvwinned +"/5 tried - "+lvwin +"/4 won";
+			GameObject.Find("levstats"+j).GetComponent<TextMesh>().text = ""+lvtried +"/5 tried - "+lvwin +"/4 won";
 		}
 	}
 	
