@@ -3,10 +3,7 @@ public class LogoScript : UnityEngine.MonoBehaviour {
     public float wait;
     public float inc;
     public LogoScript() => wait = 3;
-    /// <summary>
-    /// -1 is SleepTimeout.NeverSleep, so the screen stays on.
-    /// </summary>
-    public virtual void Start() => UnityEngine.Screen.sleepTimeout = -1;
+    public virtual void Start() => UnityEngine.Screen.sleepTimeout = UnityEngine.SleepTimeout.NeverSleep;
     public virtual void Update() {
         UnityEngine.GUITexture fade = UnityEngine.GameObject.Find("fade").guiTexture;
         UnityEngine.Color color;
