@@ -56,7 +56,7 @@ static class Play
     }
 }
 
-public class JobTests
+public class SceneTests
 {
     [Fact]
     public void CreditsFadeOutHoldFadeInThenLoadTheLogo()
