@@ -7,7 +7,7 @@ public class CreditScript : MonoBehaviour
 	public float wait;
 
 	public float inc;
-	public CreditScript() : base()
+	public CreditScript()
 	{
 		this.wait = 3;
 	}
